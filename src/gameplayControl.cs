@@ -671,8 +671,8 @@ public class gameplayControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Respawns at the mission start but keeps missionStage and its objective text, while only the
-	/// first target is turned back on.
+	/// Respawns at the mission start; in a mission the first stage, its objective text and its target
+	/// come back.
 	/// </summary>
 	public void restartMission() {
 		obj_pnlCrash.SetActive(false);
@@ -691,6 +691,8 @@ public class gameplayControl : MonoBehaviour {
 			model.SetActive(false);
 		}
 		if ( DATA.levelType == "mission" ) {
+			missionStage = 0;
+			txt_currentObjective.text = dataScript.objectivesText[ activeObjectives[missionStage] ];
 			allTargets[ activeTargets[0] ].SetActive(true);
 		}
 	}

@@ -32,6 +32,7 @@ public class mainMenu : MonoBehaviour {
 		}
 
 		if (!Application.isEditor) {
+			AppLovin.SetUnityAdListener (gameObject.name);
 			// Random.Range with ints excludes the upper bound, so r is 1..10 and r > 6 holds about
 			// 4 launches in 10; the editor never shows ads.
 			int r = Random.Range (1, 11);
