@@ -1,6 +1,5 @@
 // The host's part that the player's touches and the editor's events play: one typed command a line.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 using UnityEngine;
@@ -31,8 +30,8 @@ public static class Commands {
 				case "set": Member(Find(string.Join(" ", w, 1, w.Length - 3)), w[w.Length - 2], w[w.Length - 1]); break;
 				default: Console.WriteLine("unknown command: " + w[0]); break;
 			}
-		} catch (Exception e) when (e is NullReferenceException || e is IndexOutOfRangeException || e is FormatException) {
-			Console.WriteLine("cannot do: " + line);
+		} catch (Exception e) {
+			Console.Error.WriteLine("cannot do: " + line + " (" + e.Message + ")");
 		}
 	}
 
@@ -65,7 +64,7 @@ public static class Commands {
 	/// <summary>The part and its aircraft get OnCollisionEnter with the other's collider.</summary>
 	static void Hit(GameObject part, float speed, Collider other) {
 		Collider mine = part.GetComponent<Collider>();
-		if (!mine) throw new NullReferenceException();
+		if (!mine) throw new ArgumentException(part.name + " has no collider");
 		Collision c = new Collision(other, new Vector3(0, 0, speed), new[] { new ContactPoint(mine, other) });
 		part.SendMessage("OnCollisionEnter", c);
 		Transform body = part.transform;
@@ -113,11 +112,6 @@ public static class Commands {
 	}
 
 	static string Show(object value) {
-		if (value is Array) {
-			List<string> items = new List<string>();
-			foreach (object item in (Array)value) items.Add(Show(item));
-			return string.Join(" ", items);
-		}
 		return value is IFormattable ? ((IFormattable)value).ToString(null, CultureInfo.InvariantCulture) : value == null ? "null" : value.ToString();
 	}
 }

@@ -10,7 +10,6 @@ namespace UnityEngine {
 		/// <summary>One frame's length in seconds, before Time.timeScale.</summary>
 		public static float frameLength = 0.02f;
 		public static bool quit;
-		public static int frameCount;
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -18,7 +17,7 @@ namespace UnityEngine {
 		internal static readonly List<Routine> routines = new List<Routine>();
 		internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		internal static HashSet<string> keysPressed = new HashSet<string>(), keysDown = new HashSet<string>();
-		internal static int pendingLevel = -1;
+		internal static int pendingLevel = -1, frameCount;
 		static readonly Dictionary<int, System.Action> scenes = new Dictionary<int, System.Action>();
 		static int building;
 
