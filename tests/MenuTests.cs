@@ -10,7 +10,7 @@ public class MenuTests : Play {
 	public void LaunchReachesTheMenuAndKeepsProgressAndControlMode() {
 		Launch();
 		Assert.True(Active("Panel_Main"));
-		Assert.True(Find("DATA").GetComponent<DATA>().missionDescription.Length == 11);
+		Assert.Equal(11, Data.missionDescription.Length);
 		Assert.Equal(1, DATA.lastMission);
 		Assert.Equal(1, PlayerPrefs.GetInt("lastMission"));
 		Do("send mainMenu setControlMode");
