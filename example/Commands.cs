@@ -67,9 +67,8 @@ public static class Commands {
 		if (!mine) throw new ArgumentException(part.name + " has no collider");
 		Collision c = new Collision(other, new Vector3(0, 0, speed), new[] { new ContactPoint(mine, other) });
 		part.SendMessage("OnCollisionEnter", c);
-		Transform body = part.transform;
-		while (body.parent != null && !body.rigidbody) body = body.parent;
-		if (body.gameObject != part) body.gameObject.SendMessage("OnCollisionEnter", c);
+		GameObject aircraft = part.GetComponentInParent<Rigidbody>().gameObject;
+		if (aircraft != part) aircraft.SendMessage("OnCollisionEnter", c);
 	}
 
 	/// <summary>What a player sees: the active panels and every active Text.</summary>

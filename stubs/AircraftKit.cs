@@ -42,9 +42,8 @@ public class Engine : MonoBehaviour {
 		if (CurrentEngineState == EngineState.Off && EngineStartController.ButtonPressed) {
 			CurrentEngineState = EngineState.Running;
 		}
-		Transform t = transform;
-		while (t.parent != null && !t.rigidbody) t = t.parent;
-		if (t.rigidbody) t.rigidbody.AddRelativeForce(Vector3.forward * ForceAtMaxRPM * GetRPM() / MaxRPM);
+		Rigidbody body = gameObject.GetComponentInParent<Rigidbody>();
+		if (body) body.AddRelativeForce(Vector3.forward * ForceAtMaxRPM * GetRPM() / MaxRPM);
 	}
 }
 

@@ -79,6 +79,12 @@ namespace UnityEngine {
 			return null;
 		}
 
+		/// <summary>On this object or the nearest parent that has one.</summary>
+		public T GetComponentInParent<T>() where T : Component {
+			T found = GetComponent<T>();
+			return found || transform.parent == null ? found : transform.parent.gameObject.GetComponentInParent<T>();
+		}
+
 		public Component GetComponent(string type) { return components.Find(c => c.GetType().Name == type); }
 
 		public T[] GetComponents<T>() where T : Component {
