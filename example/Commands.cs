@@ -55,7 +55,11 @@ public static class Commands {
 			MethodInfo m = b.GetType().GetMethod(method, Members);
 			if (m == null) continue;
 			ParameterInfo[] p = m.GetParameters();
-			go.SendMessage(method, p.Length == 1 ? Value(arg, p[0].ParameterType) : null);
+			if (p.Length > 1) {
+				// SendMessage takes one argument: each goes to its parameter, on the behaviour directly.
+				string[] args = arg.Split(' ');
+				m.Invoke(b, Array.ConvertAll(p, q => Value(args[q.Position], q.ParameterType)));
+			} else go.SendMessage(method, p.Length == 1 ? Value(arg, p[0].ParameterType) : null);
 			return;
 		}
 		Console.WriteLine(go.name + " has no " + method);

@@ -119,9 +119,10 @@ public class FlightTests : Play {
 		Do("frames 1");
 		Assert.Equal(Engine.EngineState.Off, Plane.rightEngine.CurrentEngineState);
 		Assert.True(Plane.engineSmoke2.isPlaying);
-		Plane.damageEngine(33, 1);
+		Do("send Player damageEngine 33 1");
 		Assert.Equal(1320, Plane.leftEngine.ForceAtMaxRPM);
-		Plane.resetFailures();
+		Assert.True(Plane.engineSmoke1.isPlaying);
+		Do("send Player resetFailures");
 		Assert.All(surfaces, s => Assert.True(s.enabled));
 		Assert.Equal(4000, Plane.leftEngine.ForceAtMaxRPM);
 		Assert.False(Plane.engineSmoke1.isPlaying);
