@@ -654,11 +654,15 @@ public class gameplayControl : MonoBehaviour {
 		}
 		/* activate next mission stage target(s) */
 		allTargets[ activeTargets[0] ].SetActive(true);
-
+		/* swap mission objects to the next mission */
+		missionObjects[ DATA.missionNum - 1 ].SetActive(false);
+		missionObjects[ DATA.missionNum ].SetActive(true);
 		
 		
-		// Swaps aircraft: follow is stopped, the old plane retagged so the new spawn is found,
-		// then the old one is destroyed.
+		// Swaps aircraft: the nose view is left so the camera is not destroyed with the old plane,
+		// follow is stopped, the old plane retagged so the new spawn is found, then the old one
+		// is destroyed.
+		if ( camState == "nose" ) { switchCamera(); }
 		mainCamera.gameObject.GetComponent<SmoothFollow>().enabled = false;
 		currentAircraft.gameObject.tag = "PlayerOld";
 		GameObject currentPlane = currentAircraft.gameObject;
@@ -676,6 +680,7 @@ public class gameplayControl : MonoBehaviour {
 	/// </summary>
 	public void restartMission() {
 		obj_pnlCrash.SetActive(false);
+		if ( camState == "nose" ) { switchCamera(); }
 		mainCamera.gameObject.GetComponent<SmoothFollow>().enabled = false;
 		currentAircraft.gameObject.tag = "PlayerOld";
 		GameObject currentPlane = currentAircraft.gameObject;

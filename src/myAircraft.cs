@@ -279,6 +279,8 @@ public class myAircraft : MonoBehaviour {
 		leftElevator.enabled = true;
 		rightElevator.enabled = true;
 		rudder.enabled = true;
+		failLeftEngine = false;
+		failRightEngine = false;
 		engineSmoke1.Stop ();
 		engineSmoke2.Stop ();
 	} // resetFailures ()
@@ -463,7 +465,7 @@ public class myAircraft : MonoBehaviour {
 	void OnCollisionEnter(Collision collision) {
 		print (collision.relativeVelocity.magnitude);
 		// Any ControlSurface that is hit is disabled at any speed. A non-wheel contact above 5
-		// relative speed crashes, except on "tailBuffer", and crash can run once per contact.
+		// relative speed crashes, except on "tailBuffer", and only while not crashed already.
 		foreach( ContactPoint contact in collision.contacts) {
 			if (contact.thisCollider.gameObject.GetComponent<ControlSurface> () != null) {
 				contact.thisCollider.gameObject.GetComponent<ControlSurface>().enabled = false;
@@ -472,7 +474,7 @@ public class myAircraft : MonoBehaviour {
 			if (contact.thisCollider.gameObject.GetComponent<WheelCollider> () == null) {
 
 				if (collision.relativeVelocity.magnitude > 5) {
-					if (contact.thisCollider.gameObject.name != "tailBuffer") {
+					if (contact.thisCollider.gameObject.name != "tailBuffer" && !isCrashed) {
 						crash();
 						print (collision.gameObject.name);
 					}

@@ -126,6 +126,9 @@ public class FlightTests : Play {
 		Assert.All(surfaces, s => Assert.True(s.enabled));
 		Assert.Equal(4000, Plane.leftEngine.ForceAtMaxRPM);
 		Assert.False(Plane.engineSmoke1.isPlaying);
+		Plane.rightEngine.CurrentEngineState = Engine.EngineState.Running;
+		Do("frames 1");
+		Assert.Equal(Engine.EngineState.Running, Plane.rightEngine.CurrentEngineState);
 	}
 
 	[Fact]

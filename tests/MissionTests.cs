@@ -66,8 +66,11 @@ public class MissionTests : Play {
 	public void NextMissionSwapsTheAircraftAndTablesAndEndsAtTen() {
 		Mission(4);
 		Stages(2);
-		Do("stay missionZone_16 Player", "click Button_NextMission", "frames 1");
+		Do("stay missionZone_16 Player", "send GENERAL switchCamera", "click Button_NextMission", "frames 1");
 		Assert.Equal("twinHopper(Clone)", Plane.gameObject.name);
+		Assert.True(Control.mainCamera);
+		Assert.True(Active("missionObjects_5"));
+		Assert.False(Active("missionObjects_4"));
 		Assert.False(GameObject.Find("skyMouse(Clone)"));
 		Assert.Equal(600, Plane.fuelOnBoard);
 		Assert.Equal(Data.missionDescription[5], Get<Text>("Text_MissionStart").text);
@@ -94,7 +97,10 @@ public class MissionTests : Play {
 		Assert.True(Active("Panel_Crash"));
 		Assert.True(Plane.isCrashed);
 		Assert.Equal(Engine.EngineState.Off, Plane.leftEngine.CurrentEngineState);
-		Do("send GENERAL restartMission", "frames 1");
+		Assert.DoesNotContain("Terrain", Do("hit Player 6 Terrain"));
+		Do("send GENERAL switchCamera", "send GENERAL restartMission", "frames 1");
+		Assert.True(Control.mainCamera);
+		Assert.True(Control.camScript.enabled);
 		Assert.False(Active("Panel_Crash"));
 		Assert.False(Plane.isCrashed);
 		Assert.Equal(1000, Plane.transform.position.x);
