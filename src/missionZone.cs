@@ -15,6 +15,10 @@ public class missionZone : MonoBehaviour {
 	void Start () {
 		isParked = false;
 	}
+
+	void OnEnable () {
+		isParked = false;
+	}
 	
 	// Update is called once per frame
 	void Update () {
@@ -22,8 +26,8 @@ public class missionZone : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Runs on every physics step while the player stays inside. isParked makes the unlock happen
-	/// only once for each zone instance.
+	/// Runs on every physics step while the player stays inside. isParked makes parking happen
+	/// only once each time the zone is activated for a mission.
 	/// </summary>
 	void OnTriggerStay (Collider other) {
 		if (other.tag == "Player" && !isParked) {
@@ -36,9 +40,12 @@ public class missionZone : MonoBehaviour {
 				}
 				myAircraftScript.gameObject.rigidbody.velocity = Vector3.zero;
 				myAircraftScript.gameObject.rigidbody.angularVelocity = Vector3.zero;
-				// Each park raises lastMission by one, and it is saved at once.
-				DATA.lastMission++;
-				PlayerPrefs.SetInt("lastMission", DATA.lastMission);
+				// Parking in the latest unlocked mission raises lastMission by one, and it is saved
+				// at once.
+				if (DATA.missionNum == DATA.lastMission) {
+					DATA.lastMission++;
+					PlayerPrefs.SetInt("lastMission", DATA.lastMission);
+				}
 				isParked = true;
 				controlScript.setBrakes(true);
 			}

@@ -60,6 +60,20 @@ public class MissionTests : Play {
 		Assert.Equal(Vector3.zero, Plane.GetComponent<Rigidbody>().velocity);
 		Assert.Equal(2, PlayerPrefs.GetInt("lastMission"));
 		Assert.True(Control.brakeValue);
+
+		// A replay unlocks nothing, and a zone parked in before ends a later mission again.
+		PlayerPrefs.SetInt("lastMission", 6);
+		Launch();
+		Do("send mainMenu loadMission", "frames 3");
+		Stages(4);
+		Do("stay missionZone_5 Player");
+		foreach (int[] end in new[] { new[] { 2, 8 }, new[] { 4, 13 }, new[] { 2, 16 }, new[] { 1, 5 } }) {
+			Do("click Button_NextMission", "frames 1");
+			Stages(end[0]);
+			Do("stay missionZone_" + end[1] + " Player");
+		}
+		Assert.True(Active("Panel_MissionEnd"));
+		Assert.Equal(6, PlayerPrefs.GetInt("lastMission"));
 	}
 
 	[Fact]

@@ -53,10 +53,15 @@ namespace UnityEngine {
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
-		/// <summary>Behaviours that become active get their Awake now, unless a build is running.</summary>
+		/// <summary>Behaviours that become active get their Awake now, unless a build is running, and
+		/// those awoken before get OnEnable.</summary>
 		public void SetActive(bool value) {
+			List<MonoBehaviour> asleep = PlayerLoop.behaviours.FindAll(b => b.awoken && !b.gameObject.activeInHierarchy);
 			active = value;
 			if (value) PlayerLoop.AwakePending();
+			foreach (MonoBehaviour b in asleep) {
+				if (b.enabled && b.gameObject.activeInHierarchy) PlayerLoop.Call(b, "OnEnable");
+			}
 		}
 
 		T Attach<T>(T component) where T : Component {

@@ -151,6 +151,7 @@ namespace UnityEngine {
 				if (!b.awoken && !b.destroyed && b.gameObject.activeInHierarchy) {
 					b.awoken = true;
 					Call(b, "Awake");
+					if (b.enabled) Call(b, "OnEnable");
 				}
 			}
 		}
@@ -166,7 +167,7 @@ namespace UnityEngine {
 			behaviours.RemoveAll(b => ReferenceEquals(b.gameObject, g));
 		}
 
-		static void Call(MonoBehaviour b, string message) {
+		internal static void Call(MonoBehaviour b, string message) {
 			MethodInfo m = b.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
 			if (m != null) Call(b, m, null);
 		}
