@@ -20,9 +20,9 @@ public class shadowFollow : MonoBehaviour {
 			temp.y = target.position.y + 20;
 			transform.position = temp;
 			transform.eulerAngles = new Vector3(90, target.eulerAngles.y, 0);
-		} else {
-			// When the target is destroyed, this finds the Player-tagged object again and
-			// reapplies its shadow size.
+		} else if (GameObject.FindGameObjectWithTag ("Player")) {
+			// When the target is destroyed, this finds the Player-tagged object again, once one
+			// exists, and reapplies its shadow size.
 			target = GameObject.FindGameObjectWithTag ("Player").transform;
 			gameObject.GetComponent<Projector> ().orthographicSize = target.gameObject.GetComponent<myAircraft> ().shadowSize;
 		}

@@ -24,7 +24,7 @@ public class terrainSmoothAppearance : MonoBehaviour {
 	void Update () {
 		distanceToCamera = Vector3.Distance (transform.position, mainCamera.position);
 
-		if (distanceToCamera <= 79000 && renderer.material != mtl_main) {
+		if (distanceToCamera <= 79000 && renderer.sharedMaterial != mtl_main) {
 			renderer.material = mtl_main;
 		} else if (distanceToCamera >= 80000) {
 			ghostColor.a = 0;

@@ -202,5 +202,7 @@ public class FlightTests : Play {
 		Do("frames 2");
 		Assert.Equal("(50.0, 20.0, 70.0)", Find("Shadow").transform.position.ToString());
 		Assert.Equal(6, Get<Projector>("Shadow").orthographicSize);
+		Object.Destroy(Plane.gameObject);
+		Do("frames 2");
 	}
 }
