@@ -56,11 +56,14 @@ namespace UnityEngine {
 		/// <summary>Behaviours that become active get their Awake now, unless a build is running, and
 		/// those awoken before get OnEnable.</summary>
 		public void SetActive(bool value) {
-			List<MonoBehaviour> asleep = PlayerLoop.behaviours.FindAll(b => b.awoken && !b.gameObject.activeInHierarchy);
+			bool waking = value && !active;
+			List<MonoBehaviour> asleep = waking ? PlayerLoop.behaviours.FindAll(b => b.awoken && !b.gameObject.activeInHierarchy) : null;
 			active = value;
 			if (value) PlayerLoop.AwakePending();
-			foreach (MonoBehaviour b in asleep) {
-				if (b.enabled && b.gameObject.activeInHierarchy) PlayerLoop.Call(b, "OnEnable");
+			if (waking) {
+				foreach (MonoBehaviour b in asleep) {
+					if (b.enabled && b.gameObject.activeInHierarchy) PlayerLoop.Call(b, "OnEnable");
+				}
 			}
 		}
 
