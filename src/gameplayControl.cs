@@ -679,6 +679,7 @@ public class gameplayControl : MonoBehaviour {
 	/// come back.
 	/// </summary>
 	public void restartMission() {
+		obj_targetH.SetActive(true);
 		obj_pnlCrash.SetActive(false);
 		if ( camState == "nose" ) { switchCamera(); }
 		mainCamera.gameObject.GetComponent<SmoothFollow>().enabled = false;

@@ -103,7 +103,7 @@ public class MissionTests : Play {
 	[Fact]
 	public void HardHitsCrashAndARestartBeginsAtTheFirstStage() {
 		Mission(1);
-		Stages(2);
+		Stages(3);
 		Plane.leftEngine.CurrentEngineState = Engine.EngineState.Running;
 		Do("hit wheelLeft 20 Terrain", "hit tailBuffer 20 Terrain", "hit Player 5 Terrain");
 		Assert.False(Active("Panel_Crash"));
@@ -112,14 +112,14 @@ public class MissionTests : Play {
 		Assert.True(Plane.isCrashed);
 		Assert.Equal(Engine.EngineState.Off, Plane.leftEngine.CurrentEngineState);
 		Assert.DoesNotContain("Terrain", Do("hit Player 6 Terrain"));
-		Do("send GENERAL switchCamera", "send GENERAL restartMission", "frames 1");
+		Do("frames 1", "send GENERAL switchCamera", "send GENERAL restartMission", "frames 1");
 		Assert.True(Control.mainCamera);
 		Assert.True(Control.camScript.enabled);
 		Assert.False(Active("Panel_Crash"));
 		Assert.False(Plane.isCrashed);
 		Assert.Equal(1000, Plane.transform.position.x);
 		Assert.Equal("Take off and fly to next waypoint", Objective);
-		Assert.False(Active("target_3"));
+		Assert.False(Active("target_4"));
 		Stages(1);
 		Assert.True(Active("target_2"));
 		Assert.Equal("Fly to next waypoint", Objective);
