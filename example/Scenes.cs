@@ -194,7 +194,7 @@ public static class Scenes {
 		a.emptyWeight = emptyWeight;
 		a.maxFuel = maxFuel;
 		a.maxCargo = maxCargo;
-		a.fuelConsumption = 0.05f;
+		a.fuelConsumption = 3.5f;
 		a.enginePower = power;
 		a.camDistance = camDistance;
 		a.camHeight = camHeight;

@@ -215,11 +215,11 @@ public class myAircraft : MonoBehaviour {
 
 	void burnFuel () { 
 		if (!controlScript.gamePaused) {
-			// Burns fuelConsumption * RPM / 1000 per engine each frame. With a consumption of 0.5
-			// at 2000 RPM, that is 1 per frame.
-			fuelOnBoard = fuelOnBoard - (fuelConsumption * leftEngine.GetRPM() / 1000);
+			// Burns fuelConsumption * RPM / 1000 per engine each second, whatever the frame rate.
+			// With a consumption of 0.5 at 2000 RPM, that is 1 per second.
+			fuelOnBoard = fuelOnBoard - (fuelConsumption * leftEngine.GetRPM() / 1000 * Time.deltaTime);
 			if (numberOfEngines == 2) {
-				fuelOnBoard = fuelOnBoard - (fuelConsumption * rightEngine.GetRPM() / 1000);	
+				fuelOnBoard = fuelOnBoard - (fuelConsumption * rightEngine.GetRPM() / 1000 * Time.deltaTime);	
 			}
 		}
 		

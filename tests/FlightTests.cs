@@ -83,7 +83,7 @@ public class FlightTests : Play {
 		Do("toggle Toggle_Engine1 on", "slide Slider_Throttle 1", "frames 2");
 		float before = Plane.fuelOnBoard;
 		Do("frames 1");
-		Assert.Equal(before - 0.05f * 2700 / 1000, Plane.fuelOnBoard, 3);
+		Assert.Equal(before - 3.5f * 2700 / 1000 * Time.deltaTime, Plane.fuelOnBoard, 3);
 		Assert.Equal(500 + before + 100, Body.mass, 3);
 		Plane.fuelOnBoard = 1.1f;
 		Do("frames 2");
