@@ -45,9 +45,9 @@ public class DATA : MonoBehaviour {
 		else{
 			optSteerMode = 1;
 		}
-				// 0 means nothing was saved yet, so progress starts at mission 1 and is written
-				// back at once.
-				if(PlayerPrefs.GetInt("lastMission") == 0){
+		// 0 means nothing was saved yet, so progress starts at mission 1 and is written
+		// back at once.
+		if(PlayerPrefs.GetInt("lastMission") == 0){
 			lastMission = 1;
 			PlayerPrefs.SetInt("lastMission", 1);
 		}

@@ -20,8 +20,6 @@ public class qb_Group : MonoBehaviour {
 	/// </param>
 	public void AddObject(GameObject newObject)
 	{
-		// DestroyImmediate removes the group and every child parented here by AddObject right
-		// away, instead of at the end of the frame.
 		newObject.transform.parent = this.transform;
 	}
 	
@@ -52,6 +50,8 @@ public class qb_Group : MonoBehaviour {
 	
 	public void CleanUp()
 	{
+		// DestroyImmediate removes the group and every child parented here by AddObject right
+		// away, instead of at the end of the frame.
 		DestroyImmediate(gameObject);
 	}
 }
