@@ -343,7 +343,7 @@ public class myAircraft : MonoBehaviour {
 	} // crash ()
 
 	public void positionAircraft () {
-		transform.position = new Vector3(controlScript.startPos.position.x, controlScript.startPos.position.y, controlScript.startPos.position.z);
+		transform.position = controlScript.startPos.position;
 	} // positionAircraft ()
 
 	/// <summary>
