@@ -85,7 +85,7 @@ public class gameplayControl : MonoBehaviour {
 	public Texture cubeMap_clear;
 	public Texture cubeMap_overcast;
 	
-	public GameObject obj_targetH; /* target helicopter , set invisible durig missionStart and missionEnd */
+	public GameObject obj_targetH; /* target height arrow, shown again before a new aircraft is spawned and looks it up */
 	
 	private DATA dataScript;
 	public AudioSource snd_Wp;
@@ -171,7 +171,7 @@ public class gameplayControl : MonoBehaviour {
 		}
 		
 		// Must run after activeTargets is filled, because mission spawning hands the first target
-		// to the autopilot.
+		// to the aircraft's target needle.
 		initializeAircraft();
 
 		// Free flight weather is applied after spawning, so it replaces anything set during
@@ -477,7 +477,7 @@ public class gameplayControl : MonoBehaviour {
 			/* get current aircraft for mission */
 			currentAircraft = GameObject.FindGameObjectWithTag("Player").GetComponent<myAircraft>();
 			
-			/* set current objective target for the aircraft's autopilot */
+			/* set current objective target for the aircraft's target needle */
 			currentAircraft.setTarget( allTargets[ activeTargets[0] ].transform );
 			
 			/* start with lights off */
@@ -589,7 +589,7 @@ public class gameplayControl : MonoBehaviour {
 			/* activate next mission stage target(s) */
 			allTargets[ activeTargets[missionStage] ].SetActive(true);
 			
-			/* set objective so autopilot knows where you want it to go */
+			/* set objective so the target needle points where you want it to go */
 			currentAircraft.setTarget( allTargets[ activeTargets[missionStage] ].transform );
 			
 			/* switch objective text */
